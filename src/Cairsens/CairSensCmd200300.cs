@@ -1,0 +1,19 @@
+using System;
+namespace Alrilix.Mod5.Cairsens
+{
+	public class CairSensCmd200300 : BaseCmdEndian
+	{
+		/// <summary>
+		/// Only three bytes, with no trailing zero, unlike the other read requests.
+		/// </summary>
+		public override byte[] BuildCmd(Endianness EndianType)
+		{
+			Byte[] req = new byte[]
+				{
+					0x14, 0x03, 0x00
+				};
+
+			return req;
+		}
+	}
+}
