@@ -318,7 +318,7 @@ namespace Alrilix.Mod5.Particule
 
             buf[0] = 0x14;
             buf[1] = 0x03;
-            buf[2] = 0x08;
+            buf[2] = 0x0A;
 
             pos += ConvertToBin.FromFloat(P1, buf, pos, EndianType);
             pos += ConvertToBin.FromFloat(P2, buf, pos, EndianType);
@@ -370,7 +370,7 @@ namespace Alrilix.Mod5.Particule
 
             buf[0] = 0x14;
             buf[1] = 0x03;
-            buf[2] = 0x09;
+            buf[2] = 0x0B;
 
             pos += ConvertToBin.FromFloat(P15, buf, pos, EndianType);
             pos += ConvertToBin.FromFloat(P16, buf, pos, EndianType);

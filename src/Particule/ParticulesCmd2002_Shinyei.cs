@@ -54,17 +54,17 @@ namespace Alrilix.Mod5.Particule
 
             // Write order is the wire order, Conv1_a to Conv1_g then Conv2_a to Conv2_c.
             // Reordering these lines moves values to other slots on the device.
-            pos = ConvertToBin.FromFloat(Conv1_a, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv1_b, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv1_c, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv1_d, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv1_e, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv1_f, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv1_g, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv1_a, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv1_b, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv1_c, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv1_d, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv1_e, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv1_f, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv1_g, buf, pos, EndianType);
 
-            pos = ConvertToBin.FromFloat(Conv2_a, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv2_b, buf, pos, EndianType);
-            pos = ConvertToBin.FromFloat(Conv2_c, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv2_a, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv2_b, buf, pos, EndianType);
+            pos += ConvertToBin.FromFloat(Conv2_c, buf, pos, EndianType);
 
             return buf;
         }

@@ -39,7 +39,7 @@ namespace Zenrodex
                 {
                     case "D": //Datalinel
                         pos = 0;
-                        measure = 0;
+                        GartenexUart.measure = 0;
 
                         // init les bytes de reference
                         GartenexUart.SetReference[0] = (byte)GartenexUart.measure;
