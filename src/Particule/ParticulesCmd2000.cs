@@ -113,7 +113,7 @@ namespace Alrilix.Mod5.Particule
     public readonly byte bin3_MToF;
     public readonly byte bin5_MToF;
     public readonly byte bin7_MToF;
-    public readonly ushort[] bin = new ushort[17];
+    public readonly ushort[] bin = new ushort[16];
     public readonly float SampleFlowRate;
     public readonly float temp;
     public readonly float pressure;
