@@ -10,11 +10,7 @@ namespace Alrilix.Mod5.CO2
 	/// </summary>
 	public override byte[] BuildCmd()
 		{
-			byte[] cmd;
-
-			cmd = new byte[] { 0x14, 0x02, 0x00, 0x00 };
-
-			return cmd;
+			return new byte[] { 0x14, 0x02, 0x00, 0x00 };
 		}
 	}
 }

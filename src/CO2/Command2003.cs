@@ -7,11 +7,7 @@ namespace Alrilix.Mod5.CO2
 		/// </summary>
 		public override byte[] BuildCmd(Endianness EndianType)
 		{
-			byte[] cmd;
-
-			cmd = new byte[] { 0x14, 0x03, 0x00, 0x00, 0x00 }; //Index pour demander la structure donnée
-
-			return cmd;
+			return new byte[] { 0x14, 0x03, 0x00, 0x00, 0x00 }; //Index pour demander la structure donnée
 		}
 	}
 }

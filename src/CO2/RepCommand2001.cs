@@ -41,8 +41,7 @@ namespace Alrilix.Mod5.CO2
 			Ratio = ConvertFromBin.ToFloat(data, 27, EndianType);
 			Absortionx100 = ConvertFromBin.ToFloat(data, 31, EndianType);
 			// The device sends absorption times 100; 250.0 becomes 2.5.
-			Absortion = Absortionx100;
-			Absortion /= 100.0F;
+			Absortion = Absortionx100 / 100.0F;
 			Mesure = ConvertFromBin.ToFloat(data, 35, EndianType);
 			// The 16-bit counts widen to int with their sign kept.
 			Zero_NbMes = ConvertFromBin.ToInt16(data, 39, EndianType);

@@ -10,8 +10,7 @@ namespace Alrilix.Mod5.Cairsens
 		/// </summary>
 		public override byte[] BuildCmd(Endianness EndianType)
 		{
-			byte[] cmd = new byte[] { 0x14, 0, 0, 0 };
-			return cmd;
+			return new byte[] { 0x14, 0, 0, 0 };
 		}
 	}
 }

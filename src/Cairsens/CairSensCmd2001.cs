@@ -11,9 +11,7 @@ namespace Alrilix.Mod5.Cairsens
 		/// </summary>
 		public override byte[] BuildCmd(Endianness EndianType)
 		{
-			byte[] cmd;
-			cmd = new byte[] { 0x14, 0x01, 0x00, 0x00, 0x00 };
-			return cmd;
+			return new byte[] { 0x14, 0x01, 0x00, 0x00, 0x00 };
 		}
 	}
 }

@@ -8,12 +8,10 @@ namespace Alrilix.Mod5.Cairsens
 		/// </summary>
 		public override byte[] BuildCmd(Endianness EndianType)
 		{
-			Byte[] req = new byte[]
+			return new byte[]
 				{
 					0x14, 0x03, 0x00
 				};
-
-			return req;
 		}
 	}
 }

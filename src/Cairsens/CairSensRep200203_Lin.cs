@@ -27,30 +27,30 @@ namespace Alrilix.Mod5.Cairsens
 			// Unlike the other replies, fields here start at offset 3, not 2.
 			int pos = 3;
 
-			Lin1_CoeffA = ConvertFromBin.ToFloat(data, pos, EndianType); ;  
+			Lin1_CoeffA = ConvertFromBin.ToFloat(data, pos, EndianType);
 			pos += 4;
-			Lin1_CoeffB = ConvertFromBin.ToFloat(data, pos, EndianType); ; 
-			pos += 4;
-
-			Lin1_PtInf = ConvertFromBin.ToFloat(data, pos, EndianType);; 
+			Lin1_CoeffB = ConvertFromBin.ToFloat(data, pos, EndianType);
 			pos += 4;
 
-			Lin2_CoeffA = ConvertFromBin.ToFloat(data, pos, EndianType);;
-			pos += 4;
-			Lin2_CoeffB = ConvertFromBin.ToFloat(data, pos, EndianType);;
+			Lin1_PtInf = ConvertFromBin.ToFloat(data, pos, EndianType);
 			pos += 4;
 
-			Lin2_PtInf = ConvertFromBin.ToFloat(data, pos, EndianType);;
+			Lin2_CoeffA = ConvertFromBin.ToFloat(data, pos, EndianType);
+			pos += 4;
+			Lin2_CoeffB = ConvertFromBin.ToFloat(data, pos, EndianType);
 			pos += 4;
 
-			Lin3_CoeffA = ConvertFromBin.ToFloat(data, pos, EndianType);; 
-			pos += 4;
-			Lin3_CoeffB = ConvertFromBin.ToFloat(data, pos, EndianType);; 
+			Lin2_PtInf = ConvertFromBin.ToFloat(data, pos, EndianType);
 			pos += 4;
 
-			CoeffTemp = ConvertFromBin.ToFloat(data, pos, EndianType);; 
+			Lin3_CoeffA = ConvertFromBin.ToFloat(data, pos, EndianType);
 			pos += 4;
-			CalibrationTemp = ConvertFromBin.ToFloat(data, pos, EndianType);;
+			Lin3_CoeffB = ConvertFromBin.ToFloat(data, pos, EndianType);
+			pos += 4;
+
+			CoeffTemp = ConvertFromBin.ToFloat(data, pos, EndianType);
+			pos += 4;
+			CalibrationTemp = ConvertFromBin.ToFloat(data, pos, EndianType);
 			pos += 4;
 		}
 	}
