@@ -98,7 +98,6 @@ namespace Alrilix.Mod5
 
     public static float ToFloat(byte[] data, int startindex, Endianness EndianType)
     {
-      float val;
       byte[] buffer = new byte[4];
       Array.Copy(data, startindex, buffer, 0, 4);
       if (BitConverter.IsLittleEndian == true)
@@ -106,8 +105,7 @@ namespace Alrilix.Mod5
         if (EndianType != Endianness.LittleEndian)
           Array.Reverse(buffer);
       }
-      val = BitConverter.ToSingle(buffer, 0);
-      return val;
+      return BitConverter.ToSingle(buffer, 0);
     }
 
     /// <summary>
@@ -126,7 +124,6 @@ namespace Alrilix.Mod5
     /// </summary>
     public static string ToASCII(byte[] data, int startindex, int nb)
     {
-      string str;
       int pos = nb;
       byte[] buffer = new byte[nb];
       Array.Copy(data, startindex, buffer, 0, nb);
@@ -138,8 +135,7 @@ namespace Alrilix.Mod5
           break;
         }
       }
-      str = Encoding.ASCII.GetString(buffer, 0, pos);
-      return str;
+      return Encoding.ASCII.GetString(buffer, 0, pos);
     }
   }
 }

@@ -126,8 +126,7 @@ namespace Alrilix.Mod5.Particule
     public ParticulesRep2000_01(byte[] data, Endianness EndianType)
     {
       int ptr = 3;
-      int i = 0;
-      for (i = 0; i <= 15; i++)
+      for (int i = 0; i <= 15; i++)
       {
         bin[i] = ConvertFromBin.ToUInt16(data, ptr, EndianType);
         ptr += 2;
@@ -154,7 +153,7 @@ namespace Alrilix.Mod5.Particule
       // The timestamp counts seconds since 1900-01-01 UTC, so 86400 gives 1900-01-02. The UInt32
       // maximum only reaches early 2036, so AddSeconds cannot overflow.
       DateTime dtref = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-      Last = dtref.AddSeconds((double)val);
+      Last = dtref.AddSeconds(val);
     }
   }
 
@@ -290,8 +289,7 @@ namespace Alrilix.Mod5.Particule
     public ParticulesRep2000_08_OPCN3(byte[] data, Endianness EndianType)
     {
       int ptr = 3;
-      int i = 0;
-      for (i = 0; i <= 15; i++)
+      for (int i = 0; i <= 15; i++)
       {
         bin[i] = ConvertFromBin.ToUInt16(data, ptr, EndianType);
         ptr += 2;
@@ -316,7 +314,7 @@ namespace Alrilix.Mod5.Particule
       // gestion de date 
       UInt32 val = ConvertFromBin.ToUInt32(data, ptr, EndianType);
       DateTime dtref = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-      Last = dtref.AddSeconds((double)val);
+      Last = dtref.AddSeconds(val);
     }
   }
 
@@ -339,8 +337,7 @@ namespace Alrilix.Mod5.Particule
     public ParticulesRep2000_09_OPCN3(byte[] data, Endianness EndianType)
     {
       int ptr = 3;
-      int i = 0;
-      for (i = 0; i <= 7; i++)
+      for (int i = 0; i <= 7; i++)
       {
         bin[i] = ConvertFromBin.ToUInt16(data, ptr, EndianType);
         ptr += 2;
@@ -365,7 +362,7 @@ namespace Alrilix.Mod5.Particule
       // gestion de date 
       UInt32 val = ConvertFromBin.ToUInt32(data, ptr, EndianType);
       DateTime dtref = new DateTime(1900, 1, 1, 0, 0, 0, DateTimeKind.Utc);
-      Last = dtref.AddSeconds((double)val);
+      Last = dtref.AddSeconds(val);
     }
   }
 
@@ -384,12 +381,11 @@ namespace Alrilix.Mod5.Particule
     {
       int ptr = 3;
 
-      int i = 0;
       Nb = data[ptr++];
       Num = data[ptr++];
       Max = data[ptr++];
 
-      for (i = 0; i < Nb; i++)
+      for (int i = 0; i < Nb; i++)
       {
         bin[i] = ConvertFromBin.ToFloat(data, ptr, EndianType);
         ptr += 4;
@@ -407,7 +403,7 @@ namespace Alrilix.Mod5.Particule
     /// </summary>
     public override byte[] BuildCmd(Endianness EndianType)
     {
-      return (new byte[] { 0x14, 0x02, 0x01, 0x01 });
+      return new byte[] { 0x14, 0x02, 0x01, 0x01 };
     }
   }
   public class ParticulesCmd2002_OFF : BaseCmdEndian
@@ -416,7 +412,7 @@ namespace Alrilix.Mod5.Particule
     { }
     public override byte[] BuildCmd(Endianness EndianType)
     {
-      return (new byte[] { 0x14, 0x02, 0x01, 0x00 });
+      return new byte[] { 0x14, 0x02, 0x01, 0x00 };
     }
   }
 
@@ -427,7 +423,7 @@ namespace Alrilix.Mod5.Particule
 
     public override byte[] BuildCmd(Endianness EndianType)
     {
-      return (new byte[] { 0x14, 0x02, 0x01, 0x02 });
+      return new byte[] { 0x14, 0x02, 0x01, 0x02 };
     }
   }
 
