@@ -89,9 +89,7 @@ namespace Zenrodex
         /// </summary>
         public static int bcd_decimal(byte hex)
         {
-            int result;
-            result = ((hex & 0xF0) >> 4) * 10 + (hex & 0x0F);
-            return result;
+            return ((hex & 0xF0) >> 4) * 10 + (hex & 0x0F);
         }
 
         /// <summary>
@@ -123,7 +121,6 @@ namespace Zenrodex
             string month;
             string year;
             string weekDay;
-            string LogState;
             string Seg3 = "00";
             string zone;
             string drapeau;
@@ -222,10 +219,9 @@ namespace Zenrodex
             {
                 int NbDec;
                 Jour reception;
-                byte[] bytes = new byte[value.Length];
                 string[] hex = new string[value.Length];
 
-                bytes = Encoding.ASCII.GetBytes(value);
+                byte[] bytes = Encoding.ASCII.GetBytes(value);
 
                 for (int i = 0; i < bytes.Length; i++)
                 {

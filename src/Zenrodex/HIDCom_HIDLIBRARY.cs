@@ -37,7 +37,7 @@ namespace Zenrodex
             {
                 First_Byte = 0x00;
             }
-            _device.dataReceived += new HIDInterface.HIDDevice.dataReceivedEvent(AsyncReceive);
+            _device.dataReceived += AsyncReceive;
 
             // Envoi d'un Stop Mesure
             Alrilix.Mod5.Command4 msg = new Alrilix.Mod5.Command4();
@@ -93,7 +93,6 @@ namespace Zenrodex
                 DateTime Temps = DateTime.Now;
                 if(Send(cmd))
                 {
-                    DateTime newTemps;
                     TimeSpan interval;
                     do
                     {
@@ -101,8 +100,7 @@ namespace Zenrodex
                         {
                             return true;
                         }
-                        newTemps  = DateTime.Now;
-                        interval = newTemps.Subtract(Temps);
+                        interval = DateTime.Now.Subtract(Temps);
                     } while (interval.Seconds <= 5);
                 }
                 x--;
