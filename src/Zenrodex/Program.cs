@@ -5,8 +5,8 @@ using System.Globalization;
 namespace Zenrodex
 {
     /// <summary>
-    /// The start: one job on one sensor, named by its serial port, or one frame exchanged with a
-    /// Mod5 module over HID.
+    /// Command line: one operation on one sensor, named by its serial port, or one frame exchanged
+    /// with a Mod5 module over HID.
     /// </summary>
     internal static class Program
     {
